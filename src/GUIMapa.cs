@@ -41,7 +41,7 @@ namespace EditorRobobo
                 {
                     Casilla c = map.getCasilla(j, i);
                     RectangleF r = new RectangleF(j * ancho, i * alto, ancho, alto);
-                    using (Brush b = new SolidBrush(Color(c.Tipo)))
+                    using (Brush b = new SolidBrush(ColorDe(c.Tipo)))
                         e.Graphics.FillRectangle(b, r);
                     if (c.Direccion != Direcciones.SinAsignar)
                         e.Graphics.FillPolygon(Brushes.Black, Flecha(r, c.Direccion));
@@ -49,15 +49,15 @@ namespace EditorRobobo
             }
         }
 
-        private static Color Color(TipoCasilla tipo)
+        private static Color ColorDe(TipoCasilla tipo)
         {
             switch (tipo)
             {
-                case TipoCasilla.Pared: return System.Drawing.Color.DimGray;
-                case TipoCasilla.Ladron: return System.Drawing.Color.RoyalBlue;
-                case TipoCasilla.Poli: return System.Drawing.Color.Red;
-                case TipoCasilla.Joya: return System.Drawing.Color.Gold;
-                default: return System.Drawing.Color.White;
+                case TipoCasilla.Pared: return Color.DimGray;
+                case TipoCasilla.Ladron: return Color.RoyalBlue;
+                case TipoCasilla.Poli: return Color.Red;
+                case TipoCasilla.Joya: return Color.Gold;
+                default: return Color.White;
             }
         }
 

@@ -83,8 +83,9 @@ namespace EditorRobobo
 
                 AStar African = new AStar(map);
 
-                NodoAStar.Origen = new Point(3, 3);
-                NodoAStar.Destino = new Point(3, 7);
+                // Sample path: the thief's way from his start to the jewel.
+                NodoAStar.Origen = salida;
+                NodoAStar.Destino = joya;
 
                 List<NodoAStar> c2 = African.AEstrella();
 

@@ -146,7 +146,7 @@ namespace EditorRobobo.Tests
         }
 
         [Fact]
-        public void CargarMuestraElNivelConElCaminoDeEjemplo()
+        public void CargarMuestraElNivelConElCaminoDelLadronALaJoya()
         {
             Form1 f = new Form1();
             f.Show();
@@ -159,7 +159,7 @@ namespace EditorRobobo.Tests
             Mapa m = Campo<GUIMapa>(f, "guiMapa1").Map;
             Assert.Same(Campo<Mapa>(f, "map"), m);
             Assert.Equal(TipoCasilla.Pared, m.getCasilla(3, 5).Tipo);
-            Assert.Equal(Tuple.Create(new Point(3, 7), 8), Seguir(m, new Point(3, 3)));
+            Assert.Equal(Tuple.Create(new Point(38, 20), Distancias(new Point(38, 20))[1, 1]), Seguir(m, new Point(1, 1)));
             Assert.Equal(new[] { new Point(20, 10), new Point(5, 15) }, Campo<List<Point>>(f, "polis"));
         }
 
@@ -223,8 +223,8 @@ namespace EditorRobobo.Tests
 
             Pulsar(f, "button1", "Open", nivel);
             Assert.Equal(Color.DimGray.ToArgb(), pixel(35, 55).ToArgb());
-            Assert.Equal(Color.RoyalBlue.ToArgb(), pixel(15, 15).ToArgb());
-            Assert.Equal(Color.Black.ToArgb(), pixel(35, 35).ToArgb());
+            Assert.Equal(Color.RoyalBlue.ToArgb(), pixel(11, 11).ToArgb());
+            Assert.Equal(Color.Black.ToArgb(), pixel(15, 15).ToArgb());
             repintados = 0;
             Pulsar(f, "button2");
             Assert.NotEqual(0, repintados);
@@ -232,7 +232,7 @@ namespace EditorRobobo.Tests
             g.Size = new Size(800, 440);
             Assert.NotEqual(0, repintados);
             Assert.Equal(Color.RoyalBlue.ToArgb(), pixel(22, 22).ToArgb());
-            Assert.Equal(Color.Black.ToArgb(), pixel(70, 70).ToArgb());
+            Assert.Equal(Color.Black.ToArgb(), pixel(30, 30).ToArgb());
         }
     }
 }

@@ -41,6 +41,7 @@ namespace EditorRobobo
             this.button2.TabIndex = 2;
             this.button2.Text = "Generar A*";
             this.button2.UseVisualStyleBackColor = true;
+            this.button2.Enabled = false;
             this.button2.Click += new System.EventHandler(this.button2_Click);
             // 
             // open
@@ -55,6 +56,7 @@ namespace EditorRobobo
             this.button3.TabIndex = 3;
             this.button3.Text = "Guardar";
             this.button3.UseVisualStyleBackColor = true;
+            this.button3.Enabled = false;
             this.button3.Click += new System.EventHandler(this.button3_Click);
             // 
             // guiMapa1

@@ -34,6 +34,8 @@ namespace EditorRobobo
                 polis = new List<Point>();
                 mapapolis = new List<Mapa>();
                 haciajoya = new Mapa(40, 22);
+                // Generar A* and Guardar need every cell set: they stay off until this load ends.
+                button2.Enabled = button3.Enabled = false;
 
                 StreamReader lee = new StreamReader(open.FileName);
 
@@ -96,6 +98,7 @@ namespace EditorRobobo
                 }
 
                 guiMapa1.Map = map;
+                button2.Enabled = button3.Enabled = true;
             }
         }
 

@@ -129,6 +129,7 @@ namespace EditorRobobo.Tests
         public void ArrancaConLosTresBotonesYElMapaVacio()
         {
             string[] textos = null;
+            bool[] activos = null;
             Timer t = new Timer { Interval = 50 };
             t.Tick += (s, e) =>
             {
@@ -137,12 +138,15 @@ namespace EditorRobobo.Tests
                     return;
                 t.Dispose();
                 textos = Todos(f).OfType<Button>().Select(b => b.Text).OrderBy(x => x).ToArray();
+                activos = Todos(f).OfType<Button>().OrderBy(b => b.Text).Select(b => b.Enabled).ToArray();
                 Assert.Null(Campo<GUIMapa>(f, "guiMapa1").Map);
                 f.Close();
             };
             t.Start();
             typeof(Form1).Assembly.EntryPoint.Invoke(null, null);
             Assert.Equal(new[] { "Cargar", "Generar A*", "Guardar" }, textos);
+            // Generar A* and Guardar would meet unset cells before a level is loaded.
+            Assert.Equal(new[] { true, false, false }, activos);
         }
 
         [Fact]

@@ -37,7 +37,8 @@ namespace EditorRobobo
                 // Generar A* and Guardar need every cell set: they stay off until this load ends.
                 button2.Enabled = button3.Enabled = false;
 
-                StreamReader lee = new StreamReader(open.FileName);
+                // Read whole, so the file is closed even when a short line throws below.
+                StringReader lee = new StringReader(File.ReadAllText(open.FileName));
 
                 //Cargamos la matriz desde el archivo
                 for (int i = 0; i < 22; i++)

@@ -84,15 +84,15 @@ namespace EditorRobobo
 
                 lee.Close();
 
-                AStar African = new AStar(map);
+                AStar busqueda = new AStar(map);
 
                 // Sample path: the thief's way from his start to the jewel.
                 NodoAStar.Origen = salida;
                 NodoAStar.Destino = joya;
 
-                List<NodoAStar> c2 = African.AEstrella();
+                List<NodoAStar> camino = busqueda.AEstrella();
 
-                foreach (NodoAStar n in c2)
+                foreach (NodoAStar n in camino)
                 {
                     Casilla cc = map.getCasilla(n.Posicion.X, n.Posicion.Y);
                     cc.Direccion = n.Direccion;
@@ -120,9 +120,9 @@ namespace EditorRobobo
                     if (c.Tipo != TipoCasilla.Pared && c.Direccion == Direcciones.SinAsignar)
                     {
                         NodoAStar.Origen = c.Posicion;
-                        AStar African = new AStar(haciajoya);
-                        List<NodoAStar> c2 = African.AEstrella();
-                        foreach (NodoAStar n in c2)
+                        AStar busqueda = new AStar(haciajoya);
+                        List<NodoAStar> camino = busqueda.AEstrella();
+                        foreach (NodoAStar n in camino)
                         {                        
                             Casilla cc = haciajoya.getCasilla(n.Posicion.X, n.Posicion.Y);
                             cc.Direccion = n.Direccion;                        
@@ -150,9 +150,9 @@ namespace EditorRobobo
                         if (c.Tipo != TipoCasilla.Pared && c.Direccion == Direcciones.SinAsignar)
                         {
                             NodoAStar.Origen = c.Posicion;
-                            AStar African = new AStar(mapapolis[p]);
-                            List<NodoAStar> c2 = African.AEstrella();
-                            foreach (NodoAStar n in c2)
+                            AStar busqueda = new AStar(mapapolis[p]);
+                            List<NodoAStar> camino = busqueda.AEstrella();
+                            foreach (NodoAStar n in camino)
                             {
                                 Casilla cc = mapapolis[p].getCasilla(n.Posicion.X, n.Posicion.Y);
                                 cc.Direccion = n.Direccion;

@@ -68,9 +68,6 @@ namespace EditorRobobo
 
                         c = new Casilla(new Point(j, i), line[j]);
                         haciajoya.setCasilla(j, i, c);
-
-                        c = new Casilla(new Point(j, i), line[j]);
-                        haciajoya.setCasilla(j, i, c);
                     }
                 }
 

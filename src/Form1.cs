@@ -63,11 +63,9 @@ namespace EditorRobobo
 
                         // Each grid gets its own Casilla instance, so directions written into one
                         // grid never show up in another.
-                        Casilla c = new Casilla(new Point(j, i), line[j]);
-                        map.setCasilla(j, i, c);
+                        map.setCasilla(j, i, new Casilla(new Point(j, i), line[j]));
 
-                        c = new Casilla(new Point(j, i), line[j]);
-                        haciajoya.setCasilla(j, i, c);
+                        haciajoya.setCasilla(j, i, new Casilla(new Point(j, i), line[j]));
                     }
                 }
 
@@ -75,8 +73,7 @@ namespace EditorRobobo
                 // index p in both lists refers to the same officer.
                 foreach (Point p in polis)
                 {
-                    Mapa m = new Mapa(map);
-                    mapapolis.Add(m);
+                    mapapolis.Add(new Mapa(map));
                 }
 
                 lee.Close();
@@ -91,8 +88,7 @@ namespace EditorRobobo
 
                 foreach (NodoAStar n in camino)
                 {
-                    Casilla cc = map.getCasilla(n.Posicion.X, n.Posicion.Y);
-                    cc.Direccion = n.Direccion;
+                    map.getCasilla(n.Posicion.X, n.Posicion.Y).Direccion = n.Direccion;
                 }
 
                 guiMapa1.Map = map;
@@ -121,8 +117,7 @@ namespace EditorRobobo
                         List<NodoAStar> camino = busqueda.AEstrella();
                         foreach (NodoAStar n in camino)
                         {                        
-                            Casilla cc = haciajoya.getCasilla(n.Posicion.X, n.Posicion.Y);
-                            cc.Direccion = n.Direccion;                        
+                            haciajoya.getCasilla(n.Posicion.X, n.Posicion.Y).Direccion = n.Direccion;
                         }
                     }
                 }
@@ -151,8 +146,7 @@ namespace EditorRobobo
                             List<NodoAStar> camino = busqueda.AEstrella();
                             foreach (NodoAStar n in camino)
                             {
-                                Casilla cc = mapapolis[p].getCasilla(n.Posicion.X, n.Posicion.Y);
-                                cc.Direccion = n.Direccion;
+                                mapapolis[p].getCasilla(n.Posicion.X, n.Posicion.Y).Direccion = n.Direccion;
                             }
                         }
                     }

@@ -31,8 +31,7 @@ namespace EditorRobobo
             {
                 for (int j = 0; j < tamx; j++)
                 {
-                    Casilla c = new Casilla(copia.mapa[j,i]);
-                    mapa[j, i] = c;
+                    mapa[j, i] = new Casilla(copia.mapa[j,i]);
                 }
             }
         }
